@@ -71,6 +71,9 @@ public class LeftCar_Script : MonoBehaviour {
 		else if(Application.loadedLevelName == "MainMenu_Scene"){
 			/* Move Towards Exit Point */
 			transform.position = Vector2.MoveTowards(transform.position, CarsWaypointController_Script.instance.GetLeftPointExit(), speed * Time.deltaTime);
+			/* Car reached the Exit position, move it to objects pool */
+			if(transform.position == CarsWaypointController_Script.instance.GetLeftPointExit())
+				gameObject.SetActive(false);
 		}
 	} // Update()
 

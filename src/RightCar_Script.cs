@@ -67,6 +67,9 @@ public class RightCar_Script : MonoBehaviour {
 			// In the menu the car drives straight to the exit, with no queueing, counting or
 			// scoring.
 			transform.position = Vector2.MoveTowards (transform.position, CarsWaypointController_Script.instance.GetRightPointExit (), speed * Time.deltaTime);
+			if (transform.position == CarsWaypointController_Script.instance.GetRightPointExit ()) {
+				gameObject.SetActive (false);
+			}
 		}
 	}
 
