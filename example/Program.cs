@@ -68,7 +68,7 @@ public static class Host
 		Console.WriteLine("no button for " + method);
 	}
 
-	/// <summary>What the screen shows and what plays.</summary>
+	/// <summary>What the screen shows and what plays: each active object, with its animation or text.</summary>
 	public static string Look()
 	{
 		StringBuilder screen = new StringBuilder("scene: " + Application.loadedLevelName + "\n");
@@ -76,9 +76,7 @@ public static class Host
 		{
 			Animator animator = go.GetComponent<Animator>();
 			Text text = go.GetComponent<Text>();
-			if (go.name.EndsWith("(Clone)"))
-				screen.AppendLine($"  {go.name} {(Vector2)go.transform.position} {animator?.currentState}".TrimEnd());
-			if (text) screen.AppendLine($"  {go.name}: {text.text}");
+			screen.AppendLine($"  {go.name} {(Vector2)go.transform.position} {animator?.currentState}".TrimEnd() + (text ? $": {text.text}" : ""));
 			foreach (AudioSource source in go.GetComponents<AudioSource>())
 				if (source.isPlaying) screen.AppendLine("  playing: " + source.clip);
 		}

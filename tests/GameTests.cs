@@ -297,10 +297,12 @@ public class GameTests : IDisposable
 		Assert.DoesNotContain(handedOut[5], pooled);
 		Assert.All(handedOut, go => Assert.True(go.activeInHierarchy && IsAt(go, -12f, 4.7f)));
 
+		handedOut[5].SetActive(false);
 		pooled[2].transform.position = Vector3.zero;
 		pooled[2].SetActive(false);
 		Assert.Same(pooled[2], ObjectPooler_Script.instance.GetObjectFromPooler("leftRedCar"));
 		Assert.True(IsAt(pooled[2], -12f, 4.7f));
+		Assert.Same(handedOut[5], ObjectPooler_Script.instance.GetObjectFromPooler("leftRedCar"));
 		Assert.Throws<NullReferenceException>(() => ObjectPooler_Script.instance.GetObjectFromPooler("purpleTruck"));
 	}
 }
