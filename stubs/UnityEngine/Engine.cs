@@ -101,11 +101,11 @@ namespace UnityEngine
 			Deactivate(go);
 		}
 
-		internal static GameObject Clone(GameObject original)
+		internal static GameObject Clone(GameObject original, Vector3? position = null)
 		{
 			GameObject clone = new GameObject(original.name + "(Clone)", true);
 			clone.tag = original.tag;
-			clone.transform.position = original.transform.position;
+			clone.transform.position = position ?? original.transform.position;
 			clone.transform.localScale = original.transform.localScale;
 			foreach (Component component in original.components)
 				if (!(component is Transform)) component.CloneTo(clone);

@@ -20,12 +20,7 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original) => Engine.Clone((GameObject)original);
 
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			GameObject clone = Engine.Clone((GameObject)original);
-			clone.transform.position = position;
-			return clone;
-		}
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Clone((GameObject)original, position);
 
 		/// <summary>Acts at the end of the frame.</summary>
 		public static void Destroy(Object obj) => Engine.pendingDestroy.Add((GameObject)obj);
