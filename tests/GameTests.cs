@@ -272,7 +272,7 @@ public class GameTests : IDisposable
 		Play("click StartGame", "wait 0.1");
 		Assert.Same(first, AudioController_Script.instance);
 		Assert.Single(Engine.Objects, o => o.GetComponent<AudioController_Script>());
-		AudioSource[] sources = first.GetComponent<Transform>().gameObject.GetComponents<AudioSource>();
+		AudioSource[] sources = first.gameObject.GetComponents<AudioSource>();
 		Assert.Equal(new[] { false, true, false, false, false, false }, sources.Select(source => source.isPlaying));
 
 		int printed = Lines.Length;

@@ -22,10 +22,7 @@ namespace GoogleMobileAds.Api
 		}
 	}
 
-	public class AdFailedToLoadEventArgs : EventArgs
-	{
-		public string Message;
-	}
+	public class AdFailedToLoadEventArgs : EventArgs { }
 
 	/// <summary>Works through the plug-in's IBannerClient, as the real view does.</summary>
 	public class BannerView

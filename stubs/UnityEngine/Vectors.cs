@@ -10,8 +10,6 @@ namespace UnityEngine
 
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 
-		public static Vector2 zero => new Vector2(0f, 0f);
-
 		/// <summary>Never overshoots, and gives the target itself once it is within reach.</summary>
 		public static Vector2 MoveTowards(Vector2 current, Vector2 target, float maxDistanceDelta)
 		{
@@ -37,8 +35,6 @@ namespace UnityEngine
 
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 
-		public Vector3(float x, float y) : this(x, y, 0f) { }
-
 		public static Vector3 zero => new Vector3(0f, 0f, 0f);
 
 		/// <summary>Approximate, as in the engine.</summary>
@@ -50,9 +46,8 @@ namespace UnityEngine
 
 	public struct Quaternion
 	{
-		public float x, y, z, w;
-
-		public static Quaternion identity => new Quaternion { w = 1f };
+		/// <summary>Rotation is not modelled: the scripts only pass this.</summary>
+		public static Quaternion identity => default;
 	}
 
 	public static class Random
