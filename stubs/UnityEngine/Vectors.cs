@@ -40,8 +40,6 @@ namespace UnityEngine
 		/// <summary>Approximate, as in the engine.</summary>
 		public static bool operator ==(Vector3 a, Vector3 b) => (a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y) + (a.z - b.z) * (a.z - b.z) < 1e-10f;
 		public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
-
-		public override string ToString() => FormattableString.Invariant($"({x:0.00}, {y:0.00}, {z:0.00})");
 	}
 
 	public struct Quaternion
