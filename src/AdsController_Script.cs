@@ -54,10 +54,12 @@ public class AdsController_Script : MonoBehaviour
         {
             AdRequest request = new AdRequest.Builder().Build();
             insterstitial.LoadAd(request);
-            if (insterstitial.IsLoaded())
+            // The load comes back later: wait for it, then show.
+            while (!insterstitial.IsLoaded())
             {
-                insterstitial.Show();
+                yield return null;
             }
+            insterstitial.Show();
         }
 
     }

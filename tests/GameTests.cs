@@ -248,7 +248,7 @@ public class GameTests : IDisposable
 	[Fact]
 	public void Ads_OneBannerAcrossScenesAndTheInterstitialShowsLate_LoadingWhenNoneIsLoaded()
 	{
-		Assert.Equal(new[] { "ad: banner created (320x50, Bottom)", "ad: banner loaded", "ad: banner shown at Bottom", "ad: interstitial created", "ad: interstitial loaded" },
+		Assert.Equal(new[] { "ad: banner created (320x50, Bottom)", "ad: banner loaded", "ad: banner shown at Bottom", "ad: interstitial created", "ad: interstitial requested" },
 			Lines.Where(line => line.StartsWith("ad:")));
 		Play("click StartGame", "wait 0.1");
 		Assert.Equal(1, Count("ad: banner created (320x50, Bottom)"));
@@ -261,7 +261,7 @@ public class GameTests : IDisposable
 		Assert.Equal(1, Count("ad: interstitial shown"));
 		AdsController_Script.instance.ShowInterstitialAdTrigger();
 		Play("wait 0.8");
-		Assert.Equal(2, Count("ad: interstitial loaded"));
+		Assert.Equal(2, Count("ad: interstitial requested"));
 		Assert.Equal(2, Count("ad: interstitial shown"));
 	}
 

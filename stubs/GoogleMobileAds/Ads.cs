@@ -39,10 +39,10 @@ namespace GoogleMobileAds.Api
 		public void Show() => client.ShowBannerView();
 	}
 
-	/// <summary>An ad that has been shown must be loaded again.</summary>
+	/// <summary>A load comes back on the frame after its request, as the service's loads come back later; an ad that has been shown must be loaded again.</summary>
 	public class InterstitialAd
 	{
-		private bool loaded;
+		private int requestedAt = -1;
 
 		public InterstitialAd(string adUnitId)
 		{
@@ -51,15 +51,15 @@ namespace GoogleMobileAds.Api
 
 		public void LoadAd(AdRequest request)
 		{
-			loaded = true;
-			Console.WriteLine("ad: interstitial loaded");
+			requestedAt = UnityEngine.Engine.FrameCount;
+			Console.WriteLine("ad: interstitial requested");
 		}
 
-		public bool IsLoaded() => loaded;
+		public bool IsLoaded() => requestedAt >= 0 && UnityEngine.Engine.FrameCount > requestedAt;
 
 		public void Show()
 		{
-			loaded = false;
+			requestedAt = -1;
 			Console.WriteLine("ad: interstitial shown");
 		}
 	}
