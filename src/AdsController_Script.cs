@@ -11,11 +11,11 @@ public class AdsController_Script : MonoBehaviour
 {
     public static AdsController_Script instance = null;
 
-    InterstitialAd insterstitial;
+    InterstitialAd interstitial;
     public BannerView bannerView;
 
     private string bannerId = "YOUR_BANNER_AD_UNIT_ID";
-    private string insterstitialId = "YOUR_INTERSTITIAL_AD_UNIT_ID";
+    private string interstitialId = "YOUR_INTERSTITIAL_AD_UNIT_ID";
 
     void Awake()
     {
@@ -46,20 +46,20 @@ public class AdsController_Script : MonoBehaviour
     {
         // Scaled-time wait of 0.7 seconds; with Time.timeScale at 0 the show step never runs.
         yield return new WaitForSeconds(.7f);
-        if (insterstitial.IsLoaded())
+        if (interstitial.IsLoaded())
         {
-            insterstitial.Show();
+            interstitial.Show();
         }
         else
         {
             AdRequest request = new AdRequest.Builder().Build();
-            insterstitial.LoadAd(request);
+            interstitial.LoadAd(request);
             // The load comes back later: wait for it, then show.
-            while (!insterstitial.IsLoaded())
+            while (!interstitial.IsLoaded())
             {
                 yield return null;
             }
-            insterstitial.Show();
+            interstitial.Show();
         }
 
     }
@@ -75,8 +75,8 @@ public class AdsController_Script : MonoBehaviour
 
     void CreateAndLoadInterstitial()
     {
-        insterstitial = new InterstitialAd(insterstitialId);
+        interstitial = new InterstitialAd(interstitialId);
         AdRequest request = new AdRequest.Builder().Build();
-        insterstitial.LoadAd(request);
+        interstitial.LoadAd(request);
     }
 }
