@@ -15,7 +15,7 @@ public class MainMenuController_Script : MonoBehaviour {
 		AudioController_Script.instance.StopAllSounds();
 		AudioController_Script.instance.PlaySound("EntranceBackgroundMusic");
 
-		/* For Activation/Deactivation of Car Object Pool, used only for Main Menu (Level Scene is out of scope) */
+		/* For Activation/Deactivation of Car Object Pool, used only for Main Menu */
 		waitSeconds = 1f;
 		StartCoroutine (SpawnLeftCars ());
 	}

@@ -1,5 +1,5 @@
 // Stand-in for types of the Play Games plug-in and its Android binding (not here) that the fragments
-// under src/ name. No job calls into them: they are empty.
+// under src/ name. The game calls none of them: they are empty.
 namespace GooglePlayGames.BasicApi
 {
 	public enum ResponseStatus { }
