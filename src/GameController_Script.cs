@@ -75,7 +75,7 @@ public class GameController_Script : MonoBehaviour {
 				waitingCount = isLeftTurn ? leftHumanCount : rightHumanCount;
 
 			if (!isGameOver && waitingCount < 5) {
-				ObjectPooler_Script.instance.GetObjectFromPooler ((isLeftTurn ? "left" : "right") + colours [Random.Range (0, 5)] + kind);
+				ObjectPooler_Script.instance.GetObjectFromPooler ((isLeftTurn ? "left" : "right") + colours [Random.Range (0, colours.Length)] + kind);
 			}
 			isLeftTurn = !isLeftTurn;
 		}
