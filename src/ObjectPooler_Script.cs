@@ -210,97 +210,97 @@ public class ObjectPooler_Script : MonoBehaviour {
 		
 		// The keys must match the strings callers pass, exactly and in case. An unmatched key
 		// leaves this null, and the loop below then throws.
-		List<GameObject> chosenObject = null;
+		List<GameObject> chosenList = null;
 		GameObject resultGameObject = null;
 
 		switch (objectType) {
 	
 		case "leftRedCar":
-			chosenObject = leftRedCarList;
+			chosenList = leftRedCarList;
 			break;
 	
 		case "leftGreenCar":
-			chosenObject = leftGreenCarList;
+			chosenList = leftGreenCarList;
 			break;
 	
 		case "leftBlueCar":
-			chosenObject = leftBlueCarList;
+			chosenList = leftBlueCarList;
 			break;
 	
 		case "leftVioletCar":
-			chosenObject = leftVioletCarList;
+			chosenList = leftVioletCarList;
 			break;
 	
 		case "leftYellowCar":
-			chosenObject = leftYellowCarList;
+			chosenList = leftYellowCarList;
 			break;
 
 		case "leftRedHuman":
-			chosenObject = leftRedHumanList;
+			chosenList = leftRedHumanList;
 			break;
 	
 		case "leftGreenHuman":
-			chosenObject = leftGreenHumanList;
+			chosenList = leftGreenHumanList;
 			break;
 	
 		case "leftBlueHuman":
-			chosenObject = leftBlueHumanList;
+			chosenList = leftBlueHumanList;
 			break;
 	
 		case "leftVioletHuman":
-			chosenObject = leftVioletHumanList;
+			chosenList = leftVioletHumanList;
 			break;
 	
 		case "leftYellowHuman":
-			chosenObject = leftYellowHumanList;
+			chosenList = leftYellowHumanList;
 			break;
 	
 		case "rightRedCar":
-			chosenObject = rightRedCarList;
+			chosenList = rightRedCarList;
 			break;
 	
 		case "rightGreenCar":
-			chosenObject = rightGreenCarList;
+			chosenList = rightGreenCarList;
 			break;
 	
 		case "rightBlueCar":
-			chosenObject = rightBlueCarList;
+			chosenList = rightBlueCarList;
 			break;
 	
 		case "rightVioletCar":
-			chosenObject = rightVioletCarList;
+			chosenList = rightVioletCarList;
 			break;
 	
 		case "rightYellowCar":
-			chosenObject = rightYellowCarList;
+			chosenList = rightYellowCarList;
 			break;
 	
 		case "rightRedHuman":
-			chosenObject = rightRedHumanList;
+			chosenList = rightRedHumanList;
 		break;
 	
 		case "rightGreenHuman":
-			chosenObject = rightGreenHumanList;
+			chosenList = rightGreenHumanList;
 		break;
 	
 		case "rightBlueHuman":
-			chosenObject = rightBlueHumanList;
+			chosenList = rightBlueHumanList;
 		break;
 	
 		case "rightVioletHuman":
-			chosenObject = rightVioletHumanList;
+			chosenList = rightVioletHumanList;
 		break;
 	
 		case "rightYellowHuman":
-			chosenObject = rightYellowHumanList;
+			chosenList = rightYellowHumanList;
 		break;
 		}
 		
     /* Go through all the objects and check which one is already deactivated */
-    for( int cnt = 0; cnt < chosenObject.Count; cnt++){
+    for( int cnt = 0; cnt < chosenList.Count; cnt++){
         /*== To get the first deactivated GameObject and Activate it ==*/
-        if(!chosenObject[cnt].activeInHierarchy){
-            resultGameObject = chosenObject[cnt];
+        if(!chosenList[cnt].activeInHierarchy){
+            resultGameObject = chosenList[cnt];
             // An object is free only if it is inactive. Activating it here triggers OnEnable,
             // which resets its position and state.
             resultGameObject.SetActive(true);
