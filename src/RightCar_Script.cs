@@ -183,8 +183,8 @@ public class RightCar_Script : MonoBehaviour {
 	/// at the right entry point.
 	/// </summary>
 	private void SetStartingPosition(){
-		Vector2 temp = new Vector2 (13f, 4.5f);
-		transform.position = temp;
+		Vector2 startingPosition = new Vector2 (13f, 4.5f);
+		transform.position = startingPosition;
 	}
 
 	/// <summary>
@@ -205,9 +205,9 @@ public class RightCar_Script : MonoBehaviour {
 			GameController_Script.instance.SetGameOverReason ("A car collided with another car.");
 
 			// The crash effect is drawn 0.2 left of and 0.3 below this car.
-			Vector2 temp = new Vector2 (transform.position.x - 0.2f, transform.position.y - 0.3f);
+			Vector2 accidentPosition = new Vector2 (transform.position.x - 0.2f, transform.position.y - 0.3f);
 
-			GameController_Script.instance.RightCarCrashedEffects (temp);
+			GameController_Script.instance.RightCarCrashedEffects (accidentPosition);
 			AudioController_Script.instance.PlaySound ("CarCrash");
 		}
 

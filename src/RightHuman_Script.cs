@@ -170,17 +170,17 @@ public class RightHuman_Script : MonoBehaviour {
 	/// This method sets the starting position of this <see cref="RightHuman_Script"/>.
 	/// </summary>
 	private void SetStartingPosition(){
-		Vector2 temp = new Vector2 (11.5f, 6.3f);
-		transform.position = temp;
+		Vector2 startingPosition = new Vector2 (11.5f, 6.3f);
+		transform.position = startingPosition;
 	}
 
 	/// <summary>
 	/// This method is used to flip the X direction of this <see cref="RightHuman_Script"/> sprite.
 	/// </summary>
 	private void Flip(){
-		Vector3 temp = transform.localScale;
-		temp.x *= -1;
-		transform.localScale = temp;
+		Vector3 theScale = transform.localScale;
+		theScale.x *= -1;
+		transform.localScale = theScale;
 	}
 
 	/// <summary>
@@ -189,42 +189,42 @@ public class RightHuman_Script : MonoBehaviour {
 	/// </summary>
 	/// <returns>The human safe position.</returns>
 	private Vector3 GetHumanSafePosition(){
-		Vector3 tempSafePosition = Vector3.zero;
+		Vector3 position = Vector3.zero;
 
-		// The integer overload excludes the upper bound, so val is 1 to 9 and every case is
+		// The integer overload excludes the upper bound, so random is 1 to 9 and every case is
 		// covered.
-		int val = Random.Range (1, 10);
+		int random = Random.Range (1, 10);
 
-		switch (val) {
+		switch (random) {
 		case 1:
-			tempSafePosition = new Vector3 (0.7f, 0.3f, 0);
+			position = new Vector3 (0.7f, 0.3f, 0);
 			break;
 		case 2:
-			tempSafePosition = new Vector3 (1.0f, 0.44f, 0);
+			position = new Vector3 (1.0f, 0.44f, 0);
 			break;
 		case 3:
-			tempSafePosition = new Vector3 (1.2f, 0.44f, 0);
+			position = new Vector3 (1.2f, 0.44f, 0);
 			break;
 		case 4:
-			tempSafePosition = new Vector3 (1.2f, 0.5f, 0);
+			position = new Vector3 (1.2f, 0.5f, 0);
 			break;
 		case 5:
-			tempSafePosition = new Vector3 (0.85f, 0.12f, 0);
+			position = new Vector3 (0.85f, 0.12f, 0);
 			break;
 		case 6:
-			tempSafePosition = new Vector3 (0.85f, 0.3f, 0);
+			position = new Vector3 (0.85f, 0.3f, 0);
 			break;
 		case 7:
-			tempSafePosition = new Vector3 (0.9f, 0.2f, 0);
+			position = new Vector3 (0.9f, 0.2f, 0);
 			break;
 		case 8:
-			tempSafePosition = new Vector3 (0.85f, 0.2f, 0);
+			position = new Vector3 (0.85f, 0.2f, 0);
 			break;
 		case 9:
-			tempSafePosition = new Vector3 (1.3f, 0.5f, 0);
+			position = new Vector3 (1.3f, 0.5f, 0);
 			break;
 		}
 
-		return tempSafePosition;
+		return position;
 	}
 }
