@@ -260,15 +260,15 @@ public class LeftCar_Script : MonoBehaviour {
 			GameController_Script.instance.SetGameOverReason("A car collided with another car.");
 
 			/* Start the Crash Effects */
-			Vector2 accidentPosition = new Vector2(transform.position.x + 0.2f, transform.position.y - 0.3f);
 			// The effect position is offset from the car's centre by +0.2 on x and −0.3 on y.
+			Vector2 accidentPosition = new Vector2(transform.position.x + 0.2f, transform.position.y - 0.3f);
 			GameController_Script.instance.LeftCarCrashedEffects(accidentPosition);
 
-			// GameOver is called after any trigger, including tags not matched above.
 			AudioController_Script.instance.PlaySound("CarCrash");
 		}
 		
 		/* Start the Game Over screen */
+		// GameOver is called after any trigger, including tags not matched above.
 		GameController_Script.instance.GameOver();
 	}
 

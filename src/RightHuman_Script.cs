@@ -95,7 +95,7 @@ public class RightHuman_Script : MonoBehaviour {
 			// Set by SetControllableToFalse; only this branch checks for the goal, awards the
 			// score and starts the exit leg.
 			if (isPassingThroughLanes) {
-				// will reduce score count for the lane
+				// will reduce the waiting count for the lane
 				if (!hasReduceCount) {
 					hasReduceCount = true;
 					GameController_Script.instance.ReduceRightHumanCount ();
